@@ -30,7 +30,7 @@ public class crateSpawner : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-
+        isRemoving = false;
     }
 
     public void startCrates()
