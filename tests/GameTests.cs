@@ -152,6 +152,7 @@ public class GameTests
     {
         Game.Play("a 20");
         Game.Play("w 60");
+        Cloud().transform.position = new Vector3(15, 15, -10);
         GameOver("bo");
         Game.Play("click");
         string screen = Game.Screen();
@@ -162,8 +163,15 @@ public class GameTests
         Assert.Equal(0, Position("nest").x, 3);
         Assert.Equal(8, Position("nest").y, 3);
         Assert.Equal(150, Crates().Length);
-        Game.Play("w 30");
-        Assert.True(Position("nest").y < 7.9f);
+        Game.Play("10");
+        Assert.Equal(-12, Cloud().transform.position.x, 3);
+        Assert.Equal(6, Cloud().transform.position.y, 3);
+        PutNearBird(1);
+        Game.Play("e");
+        Game.Play("d 20");
+        Game.Play("w 120");
+        Assert.Contains("points: 1", Game.Screen());
+        Assert.Equal(150, Crates().Length);
     }
 
     [Fact]
@@ -210,6 +218,8 @@ public class GameTests
             Game.Play("type p" + score);
             Game.Play("enter");
         }
+        Assert.Contains("9: p1 - 1", Game.Screen());
+        Assert.DoesNotContain("p11", Game.Screen());
         board.SubmitScore(20);
         Game.Play("type top");
         Game.Play("enter");
@@ -218,7 +228,6 @@ public class GameTests
         Assert.Contains("1: p10 - 10", screen);
         Assert.Contains("9: p2 - 2", screen);
         Assert.DoesNotContain("p1 - 1", screen);
-        Assert.DoesNotContain("p11", screen);
     }
 
     [Fact]
