@@ -41,7 +41,7 @@ public class GameTests
         if (name != null)
         {
             Game.Play("type " + name);
-            Game.Play("enter");
+            Game.Play("return");
         }
     }
 

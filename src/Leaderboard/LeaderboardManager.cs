@@ -33,7 +33,7 @@ public class LeaderboardManager : MonoBehaviour
             Debug.Log(inputField.name + "------s");
             Debug.Log((!string.IsNullOrEmpty(inputField.text)) + " - isnt empty");
             Debug.Log((Input.GetKey("enter")) + " - enter pressed");
-            if (!string.IsNullOrEmpty(inputField.text) && Input.GetKey(KeyCode.KeypadEnter))
+            if (!string.IsNullOrEmpty(inputField.text) && (Input.GetKey(KeyCode.Return) || Input.GetKey(KeyCode.KeypadEnter)))
             {
                 // Call a function when Enter is pressed and the text isn't empty
                 waitingForInput = false;

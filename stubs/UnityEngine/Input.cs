@@ -7,6 +7,7 @@ namespace UnityEngine
     public enum KeyCode
     {
         Space,
+        Return,
         KeypadEnter
     }
 
@@ -28,7 +29,7 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key)
         {
-            return GetKey(key == KeyCode.Space ? "space" : "enter");
+            return GetKey(key == KeyCode.Space ? "space" : key == KeyCode.Return ? "return" : "enter");
         }
 
         public static bool GetKeyDown(string name)
