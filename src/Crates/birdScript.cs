@@ -140,7 +140,7 @@ public class birdScript : MonoBehaviour
             }
         }
 
-        if (closestDistance < 5)
+        if (closestDistance < collectDistance)
         {
             return closestCrate;
         }
