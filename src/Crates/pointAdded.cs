@@ -34,9 +34,9 @@ public class pointAdded : MonoBehaviour {
 
         }
 
-        GameObject crateClone = Instantiate(gameObject);
-        crateClone.transform.position = GameObject.FindWithTag("nest").transform.position + new Vector3(0, 0, -5);
-        crateClone.GetComponent<SpriteRenderer>().enabled = true;
+        GameObject pointClone = Instantiate(gameObject);
+        pointClone.transform.position = GameObject.FindWithTag("nest").transform.position + new Vector3(0, 0, -5);
+        pointClone.GetComponent<SpriteRenderer>().enabled = true;
 
 
         int randomAngle = Random.Range(150, 30);
@@ -45,12 +45,12 @@ public class pointAdded : MonoBehaviour {
         {
             float X = 0.008f * Mathf.Cos(radians(randomAngle));
             float Y = 0.008f * Mathf.Sin(radians(randomAngle));
-            crateClone.transform.position = crateClone.transform.position + new Vector3(X, Y, 0);
+            pointClone.transform.position = pointClone.transform.position + new Vector3(X, Y, 0);
             yield return new WaitForSeconds(0.01f);
         }
 
 
-        crateClone.GetComponent<SpriteRenderer>().enabled = false;
+        pointClone.GetComponent<SpriteRenderer>().enabled = false;
 
     }
 }
