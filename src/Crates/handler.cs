@@ -74,11 +74,11 @@ public class handler : MonoBehaviour
             StartCoroutine(startTimer(100));
 
             restartClouds = true;
-            StartCoroutine(turnTrue());
+            StartCoroutine(turnFalse());
         }
     }
 
-    IEnumerator turnTrue()
+    IEnumerator turnFalse()
     {
         yield return new WaitForSeconds(0.1f);
         restartClouds = false;
