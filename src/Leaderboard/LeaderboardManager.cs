@@ -38,7 +38,7 @@ public class LeaderboardManager : MonoBehaviour
                 // Call a function when Enter is pressed and the text isn't empty
                 waitingForInput = false;
                 insertScore(currentScore, inputField.text);
-                gameOverButton.GetComponent<Button>().enabled = transform;
+                gameOverButton.GetComponent<Button>().enabled = true;
                 inputField.enabled = false;
                 GameObject.FindWithTag("input").GetComponent<Image>().enabled = false;
             }

@@ -10,11 +10,6 @@ namespace UnityEngine
     {
         public virtual string name { get; set; }
 
-        public static implicit operator bool(Object o)
-        {
-            return o != null;
-        }
-
         public static GameObject Instantiate(GameObject original)
         {
             var copies = new Dictionary<Object, Object>();
