@@ -133,8 +133,6 @@ public class crateSpawner : MonoBehaviour
         public Crate(GameObject cratePrefab)
         {
             newCrate = Instantiate(cratePrefab, new Vector3(x, y, -15), Quaternion.identity);
-
-            Transform carateTransform = newCrate.transform;
         }
 
     }
