@@ -142,7 +142,7 @@ public class LeaderboardManager : MonoBehaviour
             }
             else
             {
-                leaderboard.transform.Find(index.ToString()).GetComponent<TMP_Text>().text = $"{scores[index]}";
+                leaderboard.transform.Find(index.ToString()).GetComponent<TMP_Text>().text = scores[index];
             }
 
         }
